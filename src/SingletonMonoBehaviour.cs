@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class SingletonMonoBehaviour<T> : MonoBehaviour where T : MonoBehaviour
+{
+	private static T instance;
+	public static T Instance {
+		get {
+			// Cached after the first scene search; a missing instance is logged and null is
+			// returned.
+			if (instance == null) {
+				instance = (T)FindObjectOfType(typeof(T));
+	 
+				if (instance == null) {
+					Debug.LogError(typeof(T) + "is nothing");
+				}
+			}
+	 
+			return instance;
+		}
+	}
+}
