@@ -545,7 +545,9 @@ public class DifGoalScript : MonoBehaviour
 		// scene early still keeps them.
 		gold += goukei;
 		PlayerPrefs.SetInt ("MonsterZombieGold", gold);
-		// Called once here; Hit only runs Clear while ClearFlg is false.
+		// Set here, so a hit during the clear slide can't run Clear again; Hit only runs Clear while
+		// ClearFlg is false.
+		ClearFlg = true;
 		rootControl.ChangeOneSecFlg ();
 		print ("Clear");
 		
@@ -556,14 +558,9 @@ public class DifGoalScript : MonoBehaviour
 		  , "oncomplete", "OnCompleteHandler", "oncompletetarget", this.gameObject));
 	}
 
-	/// <summary>
-	/// ClearFlg is set only after the slide ends, so hits during the 0.7 s slide still pass the
-	/// !ClearFlg check and can run Clear again, paying out twice.
-	/// </summary>
 	void OnCompleteHandler ()
 	{
 		print ("Invoke");
-		ClearFlg = true;
 		// The staggered delays slide in the clear bonus, then the time bonus, then the total, 0.6
 		// s apart.
 		Invoke ("ClearBonus", 0.2f);

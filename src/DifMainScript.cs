@@ -2,6 +2,71 @@ using UnityEngine;
 
 public partial class DifMainScript : MonoBehaviour
 {
+	public AudioClip Kiran;
+	public AudioClip Create;
+	public AudioClip Tap;
+	public AudioClip Gameover;
+	public AudioClip Clear;
+	
+	//モンスターのプレハブ
+	public Transform DifBlueMonster;
+	public Transform DifOrangeMonster;
+	public Transform DifWhiteMonster;
+	public Transform DifSaruMonster;
+	public Transform DifPattunMonster;
+	public Transform DifPierotMonster;
+	public Transform DifLMonster;
+	public Transform DifKuneoMonster;
+	public Transform DifBlackMonster;
+	public Transform DifFrankenMonster;
+	public Transform DifHanaMonster;
+	public Transform DifHibikiMonster;
+	public Transform DifKuchinashiMonster;
+	public Transform DifSponeMonster;
+	public Transform DifHoutaiMonster;
+	
+	//カメラの移動速度
+	public float FrickSpeed;
+	public float UpDownSpeed;
+	
+	private int LastTime;
+	private float kijyunTimeFloat;
+	private UISlider TimeSli;
+	private UILabel TimeLabel;
+	private UILabel GoldLabel;
+	private bool OneSecFlg;
+	private bool TimerFlg = false;
+	private bool GameoverFlg = false;
+	private DifGoalScript Goal;
+	private int Zp;
+	private int ZombieGold;
+	private string ScrollBackStr;
+	private int ZombieCount;
+	private AppCCloud appCCloud;
+	private AndroidJavaClass plugin;
+	private AndroidJavaObject activity;
+	
+	void Start ()
+	{
+		Goal = GameObject.Find("Goal").GetComponent<DifGoalScript>();
+		TimeSli = GameObject.Find("TimeSlider").GetComponent<UISlider>();
+		TimeLabel = GameObject.Find("TimeLabel").GetComponent<UILabel>();
+		GoldLabel = GameObject.Find("GoldLabel").GetComponent<UILabel>();
+		
+		//制限時間180秒
+		LastTime = 180;
+		kijyunTimeFloat = LastTime;
+		OneSecFlg = true;
+		
+		ZombieGold = PlayerPrefs.GetInt("MonsterZombieGold");
+		SetZp();
+		
+		AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		activity = up.GetStatic<AndroidJavaObject>("currentActivity");
+		//ポップアップ広告のプラグイン
+		plugin = new AndroidJavaClass("PopupAdPlugin");
+	}
+	
 	// Update is called once per frame
 	void Update ()
 	{

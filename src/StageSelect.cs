@@ -51,6 +51,7 @@ public class StageSelect : MonoBehaviour {
 	}
 	
 	void Update () {
+		TouchEvent();
     }
 
     public void GotoDanjon(int StageNo)
@@ -236,12 +237,11 @@ public class StageSelect : MonoBehaviour {
     void TouchEvent(){
 		//タッチしている指の認識
 		int touchCoint = 0;
-		// Only fingers still on the screen are counted, so a swipe is only handled when exactly
-		// one finger is in use.
+		// Only cancelled fingers are left out, so the finger that lifts still counts and a swipe
+		// is only handled when exactly one finger is in use.
 		foreach (Touch touch in Input.touches) {
-			if (touch.phase != TouchPhase.Ended && 
-				touch.phase != TouchPhase.Canceled) {
-				//「離す」と「取り消し」はカウント対象外。
+			if (touch.phase != TouchPhase.Canceled) {
+				//「取り消し」はカウント対象外。
 				touchCoint++;
 			}
 		}
