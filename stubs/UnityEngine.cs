@@ -38,7 +38,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t)
 		{
-			if (!(obj is null)) Engine.destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+			if (!(obj is null)) Engine.destroyQueue.Add(new KeyValuePair<Object, double>(obj, Time.clock + t));
 		}
 
 		public static void DontDestroyOnLoad(Object target)
@@ -135,7 +135,7 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time)
 		{
-			Engine.invokes.Add(new KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>(this, new KeyValuePair<string, float>(methodName, Time.time + time)));
+			Engine.invokes.Add(new KeyValuePair<MonoBehaviour, KeyValuePair<string, double>>(this, new KeyValuePair<string, double>(methodName, Time.clock + time)));
 		}
 
 		// The routine runs to its first yield at once, then one step each frame.
@@ -241,8 +241,8 @@ namespace UnityEngine
 	public static class Engine
 	{
 		internal static readonly List<GameObject> scene = new List<GameObject>();
-		internal static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
-		internal static readonly List<KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>> invokes = new List<KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>>();
+		internal static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
+		internal static readonly List<KeyValuePair<MonoBehaviour, KeyValuePair<string, double>>> invokes = new List<KeyValuePair<MonoBehaviour, KeyValuePair<string, double>>>();
 		internal static readonly List<KeyValuePair<MonoBehaviour, IEnumerator>> coroutines = new List<KeyValuePair<MonoBehaviour, IEnumerator>>();
 		internal static string levelToLoad;
 		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
@@ -277,7 +277,7 @@ namespace UnityEngine
 			touching.Clear();
 			Said.Clear();
 			levelToLoad = null;
-			Time.time = 0;
+			Time.clock = 0;
 			Input.touches = new Touch[0];
 			PlayerPrefs.DeleteAll();
 		}
@@ -298,7 +298,7 @@ namespace UnityEngine
 		public static void Frame(float deltaTime)
 		{
 			Time.deltaTime = deltaTime;
-			Time.time += deltaTime;
+			Time.clock += deltaTime;
 			foreach (MonoBehaviour b in Behaviours().Where(b => !b.started).ToList())
 			{
 				b.started = true;
@@ -306,7 +306,7 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour b in Behaviours().Where(b => b.started).ToList())
 				if (b.enabled && !b.destroyed) Call(b, "Update", null);
-			foreach (var invoke in invokes.Where(i => i.Value.Value <= Time.time).ToList())
+			foreach (var invoke in invokes.Where(i => i.Value.Value <= Time.clock + 0.0001).ToList())
 			{
 				invokes.Remove(invoke);
 				if (!invoke.Key.destroyed) Call(invoke.Key, invoke.Value.Key, null);
@@ -315,7 +315,7 @@ namespace UnityEngine
 				if (routine.Key.destroyed || !routine.Value.MoveNext()) coroutines.Remove(routine);
 			Triggers();
 			foreach (MonoBehaviour b in Behaviours().ToList()) if (!b.destroyed) Call(b, "OnGUI", null);
-			foreach (var due in destroyQueue.Where(d => d.Value <= Time.time).ToList())
+			foreach (var due in destroyQueue.Where(d => d.Value <= Time.clock + 0.0001).ToList())
 			{
 				destroyQueue.Remove(due);
 				Kill(due.Key);

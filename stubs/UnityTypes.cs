@@ -63,7 +63,9 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float time { get; internal set; }
+		public static float time { get { return (float)clock; } }
+		// Kept in double so that 30 frames of 1/30 s make one second.
+		internal static double clock;
 	}
 
 	public struct Resolution
