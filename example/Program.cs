@@ -81,17 +81,26 @@ public static class Program
 
 	static void Look()
 	{
-		Console.WriteLine("scene " + Engine.LoadedScene + ", camera at " + GameObject.Find("Main Camera")?.transform.position);
+		GameObject camera = GameObject.Find("Main Camera");
+		Console.WriteLine("scene " + Engine.LoadedScene + (camera != null ? ", camera at " + camera.transform.position : string.Empty));
+		string taps = string.Empty;
 		foreach (GameObject go in Engine.Live())
 		{
 			UILabel label = go.GetComponent<UILabel>();
 			UISprite sprite = go.GetComponent<UISprite>();
 			UISlider slider = go.GetComponent<UISlider>();
 			UIButton button = go.GetComponent<UIButton>();
-			string where = go.transform.localPosition.x != 0 || go.transform.localPosition.y != 0 ? " at " + go.transform.localPosition : string.Empty;
+			Vector3 p = go.transform.localPosition;
+			string where = p.x != 0 || p.y != 0 ? " at " + p : string.Empty;
+			bool tappable = go.GetComponent<UIButtonMessage>() != null || go.GetComponent<Selected>() != null || go.GetComponent<DifTouchScript>() != null
+				|| go.GetComponent<KaisetuTouch>() != null || go.GetComponent<DifGotoStageSelect>() != null;
 			if (label != null && label.text != string.Empty) Console.WriteLine("  " + go.name + ": \"" + label.text + "\"" + (label.enabled ? "" : " (off)"));
-			if (sprite != null) Console.WriteLine("  " + go.name + " [" + sprite.spriteName + "]" + (sprite.enabled ? "" : " (off)") + (button != null && !button.isEnabled ? " (disabled)" : "") + where);
-			if (slider != null && go.name != "DifLife(Clone)") Console.WriteLine("  " + go.name + " " + slider.sliderValue.ToString("0.00", CultureInfo.InvariantCulture) + where);
+			if (slider != null) Console.WriteLine("  " + go.name + " " + slider.sliderValue.ToString("0.00", CultureInfo.InvariantCulture) + where);
+			if (tappable && where == string.Empty && (sprite == null || sprite.spriteName == go.name))
+				taps += " " + go.name + (button != null && !button.isEnabled ? "(disabled)" : "");
+			else if (sprite != null)
+				Console.WriteLine("  " + go.name + " [" + sprite.spriteName + "]" + (sprite.enabled ? "" : " (off)") + where);
 		}
+		Console.WriteLine("  to tap:" + taps);
 	}
 }
