@@ -141,6 +141,17 @@ public class RuleTests : GameTest
 		Assert.Equal(1, Pref("MonsterClearCount"));
 	}
 
+	[Theory]
+	[InlineData(9, 1000f, 0f)]
+	[InlineData(2, 1000f, 1000f)]
+	public void TweetPromptOnlyAtTheTenthClear(int clearsBefore, float review, float tweet)
+	{
+		StartBattle(1, ("MonsterClearCount", clearsBefore));
+		Get<DifGoalScript>("Goal").Hit(5f);
+		Wait(3.5f);
+		Assert.Equal(new[] { review, tweet }, new[] { At("ReviewSprite").y, At("TwitterSprite").y });
+	}
+
 	[Fact]
 	public void TimeLabelShowsMinutesAndPaddedSeconds()
 	{
