@@ -58,9 +58,8 @@ public class JobTests : GameTest
 	public void PanelsSlideInAndOutAndTheCameraSwitches()
 	{
 		Load("Main");
-		foreach (string button in new[] { "Shop", "Zukan", "aa" })
+		foreach (var (button, panel) in new[] { ("Shop", "ShopPanel"), ("Zukan", "ZukanPanel"), ("aa", "StatusPanel") })
 		{
-			string panel = new[] { "ShopPanel", "ZukanPanel", "StatusPanel" }[button == "Shop" ? 0 : button == "Zukan" ? 1 : 2];
 			Tap(button);
 			Wait(1);
 			Assert.Equal(0f, At(panel).x);
