@@ -35,7 +35,7 @@ public class iTween : MonoBehaviour
 	// Ends the tweens on the object with no oncomplete.
 	public static void Stop(GameObject target)
 	{
-		foreach (iTween tween in target.GetComponentsInChildren<iTween>().Where(t => t.gameObject == target))
+		foreach (iTween tween in target.components.OfType<iTween>().ToList())
 		{
 			tween.enabled = false;
 			Destroy(tween);
