@@ -17,7 +17,13 @@ public static class Program
 	{
 		PlayerPrefs.UseFile("playerprefs.txt");
 		Scenes.Register();
-		Engine.LoadScene(args.Length > 0 ? args[0] : "Main");
+		string scene = args.Length > 0 ? args[0] : "Main";
+		if (!new[] { "Main", "Kaisetu", "StageSelect", "Danjon" }.Contains(scene))
+		{
+			Console.WriteLine(scene + " is not a scene: Main, Kaisetu, StageSelect or Danjon");
+			return;
+		}
+		Engine.LoadScene(scene);
 		Engine.Frame(Engine.FrameTime);
 		string line;
 		while ((line = Console.ReadLine()) != null)
@@ -50,6 +56,7 @@ public static class Program
 				break;
 			case "drag":
 				float[] d = argument.Split(' ').Select(a => float.Parse(a, CultureInfo.InvariantCulture)).ToArray();
+				if (d.Length != 2) goto default;
 				Touch(d[0], d[1]);
 				break;
 			case "wait":

@@ -205,6 +205,7 @@ public static class Scenes
 		Transform tweet = Sprite("TwitterSprite", "TwitterSprite", 0, 1000).transform;
 		Button("TwitterYes", "TwitterYes", tweet);
 		Button("TwitterNo", "TwitterNo", tweet);
+		Button("Twitter", "Twitter");
 		Obj("TimeSlider").AddComponent<UISlider>();
 		Label("TimeLabel", "3:00");
 		Label("GoldLabel");

@@ -352,6 +352,9 @@ public class JobTests : GameTest
 		Assert.Contains(Engine.Said, s => s.StartsWith("share android.intent.action.SEND text/plain: ") && s.Contains("goo.gl/pLclJd"));
 		Assert.Null(Find("TwitterSprite"));
 		Assert.Equal(60, new AppCCloud().Purchase.GetItemCount("mcoin"));
+		Tap("Twitter");
+		Assert.Equal(2, Engine.Said.Count(s => s.StartsWith("share android.intent.action.SEND text/plain: ")));
+		Assert.Equal(60, new AppCCloud().Purchase.GetItemCount("mcoin"));
 	}
 
 	[Fact]
