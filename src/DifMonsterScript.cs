@@ -32,6 +32,7 @@ public class DifMonsterScript : MonoBehaviour {
 	float AttackTime = 2.5f;		//追撃タイミング
 	GameObject[] GateCount = new GameObject[2];		//ゲート数
 	bool TriggerFlg;		//衝突判定フラグ
+	bool DeathFlg;		//死亡済みフラグ
 
 	//サウンド関係
 	public AudioClip Death;
@@ -1219,10 +1220,10 @@ public class DifMonsterScript : MonoBehaviour {
 				LifeFloat = LifeFloat + (DefencePower - AttackPower);
 			}
 		}
-		// ZombieDeath runs on every hit that finds the life at or below zero, including hits that
-		// arrive during the one-second destroy delay, so DelZombieCount can be called more than
-		// once for the same unit.
-		if (LifeFloat <= 0){
+		// ZombieDeath runs once, on the first hit that finds the life at or below zero; hits that
+		// arrive during the one-second destroy delay don't call DelZombieCount again.
+		if (LifeFloat <= 0 && !DeathFlg){
+			DeathFlg = true;
 			ZombieDeath();
 		}
 		// The slider shows the current life as a fraction of the life at spawn. Example: 0.6 / 1.5

@@ -21,6 +21,7 @@ public class DifZombieScript : MonoBehaviour {
 	private UISlider LifeSli;
 	
 	private bool AttackFlg = true;
+	private bool DeathFlg = false;
 	private float AttackTime = 2.5f;
 	
 	private int StageNo;
@@ -246,8 +247,9 @@ public class DifZombieScript : MonoBehaviour {
 			// A piercing hit ignores defence and takes the full attack power.
 			LifeInt =LifeInt - AttackPower;
 		}
-		if(LifeInt <= 0){
+		if(LifeInt <= 0 && !DeathFlg){
 			//消滅（死亡）
+			DeathFlg = true;
 			ZombieDeath();
 		}
 		// Life starts at 1, so it maps straight onto the slider's 0 to 1 range.

@@ -38,4 +38,9 @@ public abstract class GameTest
 	protected static Vector3 At(string name) { return Find(name).transform.localPosition; }
 	protected static int Pref(string key) { return PlayerPrefs.GetInt(key); }
 	protected static T Get<T>(string name) where T : Component { return Find(name).GetComponent<T>(); }
+	/// <summary>The live-unit count the battle keeps but never shows.</summary>
+	protected static int ZombieCount()
+	{
+		return (int)typeof(DifMainScript).GetField("ZombieCount", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Get<DifMainScript>("Root"));
+	}
 }

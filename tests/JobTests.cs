@@ -265,6 +265,9 @@ public class JobTests : GameTest
 		zombie.Hit(0.2f, false);
 		Assert.Equal(0.9f, zombie.GetLife(), 3);
 		zombie.Hit(1f, true);
+		int count = ZombieCount();
+		zombie.Hit(1f, true);
+		Assert.Equal(count, ZombieCount());
 		Wait(1.1f);
 		Assert.Null(Find("DifZip(Clone)"));
 	}

@@ -43,6 +43,8 @@ public class RuleTests : GameTest
 		Assert.Equal(0.5f, bar.sliderValue, 3);
 		monster.Hit(0.5f, true);
 		Assert.Equal("gets_killed", monster.animation.playing);
+		monster.Hit(0.5f, true); // a hit during the destroy delay counts no second death
+		Assert.Equal(0, ZombieCount());
 		Wait(1.1f);
 		Assert.Null(Find("DifBlue(Clone)"));
 		Assert.True(bar == null);
