@@ -392,8 +392,8 @@ public partial class DifMainScript : MonoBehaviour
 	}
 	public void ReviewNo()
 	{
-		GameObject AppIDPlane = GameObject.Find("ReviewSprite");
-		Destroy(AppIDPlane);
+		GameObject ReviewSprite = GameObject.Find("ReviewSprite");
+		Destroy(ReviewSprite);
 	}
 	
 	public void GameClear()

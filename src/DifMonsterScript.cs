@@ -1131,8 +1131,8 @@ public class DifMonsterScript : MonoBehaviour {
 		if (RootMax >= RootNumber){
 			// Random.Range with integers excludes the upper bound, so this is 1 or 2. Both
 			// branches currently play the same walk animation.
-			var dont = Random.Range(1,3);		// ゾンビアニメーションランダム化
-			switch (dont){
+			var WalkRand = Random.Range(1,3);		// ゾンビアニメーションランダム化
+			switch (WalkRand){
 			case 1:
 				animation.CrossFade("walk",0.2f);
 				break;
@@ -1173,8 +1173,8 @@ public class DifMonsterScript : MonoBehaviour {
 		// with the same delay because it is not a child of the unit.
 		Destroy(this.gameObject,1);
 		Destroy(Life,1);
-		var DifMainScript = GameObject.Find("Root").GetComponent<DifMainScript>();
-		DifMainScript.DelZombieCount();
+		var mainscript = GameObject.Find("Root").GetComponent<DifMainScript>();
+		mainscript.DelZombieCount();
 	}
 
 //*******************************************************************
@@ -1185,8 +1185,8 @@ public class DifMonsterScript : MonoBehaviour {
 	//バトル処理
 	void ZombieAttack(){
 		// The result is 1 or 2, which picks one of the two kick animations.
-		var dont2 = Random.Range(1,3);		// 攻撃モーション
-		switch(dont2){
+		var AttackRand = Random.Range(1,3);		// 攻撃モーション
+		switch(AttackRand){
 		case 1:
 			animation.CrossFade("kicking",0.2f);
 			break;

@@ -153,8 +153,8 @@ public class DifZombieScript : MonoBehaviour {
 		if(RootMax >= RootNumber){
 	
 		// The upper bound is exclusive, so only 1 or 2 is drawn.
-		int SpeedRand = Random.Range(1,3);
-	    switch(SpeedRand){
+		int WalkRand = Random.Range(1,3);
+	    switch(WalkRand){
 			case 1:
 				animation.CrossFade ("Zombie_walk01", 0.2f);
 				break;
@@ -166,12 +166,12 @@ public class DifZombieScript : MonoBehaviour {
 		Target =GameObject.Find(RootNo);
 		
 		transform.LookAt(Target.transform);
-		float jan = Mathf.Sqrt(Mathf.Pow(Mathf.Abs(	Target.transform.localPosition.x - this.gameObject.transform.localPosition.x), 2)+ Mathf.Pow(Mathf.Abs(Target.transform.localPosition.z - this.gameObject.transform.localPosition.z), 2));
+		float Distance = Mathf.Sqrt(Mathf.Pow(Mathf.Abs(	Target.transform.localPosition.x - this.gameObject.transform.localPosition.x), 2)+ Mathf.Pow(Mathf.Abs(Target.transform.localPosition.z - this.gameObject.transform.localPosition.z), 2));
 	
 		// Time is distance divided by 1.5, giving a constant speed, e.g. 6 units away takes 4
 		// seconds.
-		jan = jan/1.5f;
-		iTween.MoveTo(gameObject,iTween.Hash("x",Target.transform.localPosition.x,"y",Target.transform.localPosition.y,"z",Target.transform.localPosition.z,"time",jan,"islocal",true,"easetype",iTween.EaseType.linear,"oncompletetarget",this.gameObject,"oncomplete","ZombieWalk"));	
+		Distance = Distance/1.5f;
+		iTween.MoveTo(gameObject,iTween.Hash("x",Target.transform.localPosition.x,"y",Target.transform.localPosition.y,"z",Target.transform.localPosition.z,"time",Distance,"islocal",true,"easetype",iTween.EaseType.linear,"oncompletetarget",this.gameObject,"oncomplete","ZombieWalk"));	
 		// Incremented after the tween starts, so during a walk RootNumber already points at the
 		// next waypoint.
 		RootNumber += 1;	
@@ -200,8 +200,8 @@ public class DifZombieScript : MonoBehaviour {
 	
 	//攻撃
 	void ZombieAttack(){
-		int jan = Random.Range(1,3);
-		switch(jan){
+		int AttackRand = Random.Range(1,3);
+		switch(AttackRand){
 			case 1:
 				animation.CrossFade ("Zombie_attack01", 0.2f);
 				break;

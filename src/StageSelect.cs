@@ -236,17 +236,17 @@ public class StageSelect : MonoBehaviour {
     }
     void TouchEvent(){
 		//タッチしている指の認識
-		int touchCoint = 0;
+		int touchCount = 0;
 		// Only cancelled fingers are left out, so the finger that lifts still counts and a swipe
 		// is only handled when exactly one finger is in use.
 		foreach (Touch touch in Input.touches) {
 			if (touch.phase != TouchPhase.Canceled) {
 				//「取り消し」はカウント対象外。
-				touchCoint++;
+				touchCount++;
 			}
 		}
 		//タップ
-		if (touchCoint == 1) {
+		if (touchCount == 1) {
 			// With one active finger, index 0 is taken as that finger.
 			Touch touch = Input.GetTouch (0);
 			switch (touch.phase) {
@@ -270,11 +270,11 @@ public class StageSelect : MonoBehaviour {
 					// This is the start x minus the end x, so a positive value means the finger
 					// moved left. Anything within 50 pixels either way is treated as a tap and
 					// does not change the page.
-					float EndPosition = StartPosition - touch.position.x;
-					print ("SaX" + EndPosition);
-					if (EndPosition > 50) {
+					float SaX = StartPosition - touch.position.x;
+					print ("SaX" + SaX);
+					if (SaX > 50) {
 						StageChange();
-					} else if (EndPosition < -50) {
+					} else if (SaX < -50) {
 						StageChange2();
 					}
 				}
