@@ -35,7 +35,7 @@ public class AttackScript : MonoBehaviour
 		// division by zero.
 		switch (gameObject.tag) {
 		case "Balista":
-			(gameObject.GetComponent(typeof(SphereCollider)) as SphereCollider).radius = 3.0f;
+			gameObject.GetComponent<SphereCollider> ().radius = 3.0f;
 			AttackTime = 2.0f;
 			switch (gameObject.name) {
 			case "Balista1(Clone)":
@@ -51,7 +51,7 @@ public class AttackScript : MonoBehaviour
 			break;
 
 		case "Cannon":
-			(gameObject.GetComponent(typeof(SphereCollider)) as SphereCollider).radius = 3.0f;
+			gameObject.GetComponent<SphereCollider> ().radius = 3.0f;
 			AttackTime = 5.0f;
 			switch (gameObject.name) {
 			case "Cannon1(Clone)":
@@ -67,7 +67,7 @@ public class AttackScript : MonoBehaviour
 			break;
 
 		case "Sword":
-			(gameObject.GetComponent(typeof(SphereCollider)) as SphereCollider).radius = 3.0f;
+			gameObject.GetComponent<SphereCollider> ().radius = 3.0f;
 			AttackTime = 1.0f;
 			switch (gameObject.name) {
 			case "Sword1(Clone)":
@@ -83,7 +83,7 @@ public class AttackScript : MonoBehaviour
 			break;
 
 		case "Magic":
-			(gameObject.GetComponent(typeof(SphereCollider)) as SphereCollider).radius = 3.5f;
+			gameObject.GetComponent<SphereCollider> ().radius = 3.5f;
 			AttackTime = 5.0f;
 			switch (gameObject.name) {
 			case "Magic1(Clone)":

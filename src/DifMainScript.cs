@@ -87,12 +87,8 @@ public partial class DifMainScript : MonoBehaviour
 			
 		}
 		
-		float nowTimeFloat = LastTime;
-		
 		// The slider shows the fraction of time left, e.g. 90 of 180 seconds gives 0.5.
-		float normalizedFloat= nowTimeFloat / kijyunTimeFloat;
-		
-		TimeSli.sliderValue = normalizedFloat;
+		TimeSli.sliderValue = LastTime / kijyunTimeFloat;
 		
 		// The time is split into minutes and seconds, e.g. 125 gives 2:05 with the zero padding
 		// below.

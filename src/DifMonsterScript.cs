@@ -1228,8 +1228,7 @@ public class DifMonsterScript : MonoBehaviour {
 		}
 		// The slider shows the current life as a fraction of the life at spawn. Example: 0.6 / 1.5
 		// = 0.4. Below zero the fraction is negative and is passed to the slider unchanged.
-		var LifeLevel = LifeFloat / KijyunLifeFloat;
-		LifeSli.sliderValue = LifeLevel;
+		LifeSli.sliderValue = LifeFloat / KijyunLifeFloat;
 	}
 
 
