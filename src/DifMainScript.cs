@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class DifMainScript : MonoBehaviour
+public class DifMainScript : MonoBehaviour
 {
 	public AudioClip Kiran;
 	public AudioClip Create;
